@@ -28,11 +28,20 @@ public class CrashPopUP : MonoBehaviour
 
     private void IsVideoAdsAvailable()
     {
+        video_Via = Advertisement.IsReady("rewardedVideo") ? AdsType.unityAds : AdsType.nul;
     }
 
 
     public void WatchVideoToContinue()
     {
+        if (video_Via == AdsType.unityAds)
+        {
+            ShowOptions options = new ShowOptions();
+            options.resultCallback = result => { if (result == ShowResult.Finished) RestartGame(); };
+            Advertisement.Show("rewardedVideo", options);
+        }
+        else
+            MsgChange("Video Not Available Check Your Internet Connection!");
     }
 
 

@@ -28,6 +28,7 @@ public class LevelManager : MonoBehaviour
         level = FindObjectOfType<LevelManagerScript>();
         CarEnable();
         CheckLevelToEnable();
+        ChangeSkyBox();
         int wheelClr = PlayerPrefs.GetInt("SelectedVehicleColor", 0);
 
     }

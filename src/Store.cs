@@ -66,7 +66,7 @@ public class Store : MonoBehaviour {
     {
         print("server values");
         string str;
-        for (int i = 0; i < PriceVales.Length-1; i++)
+        for (int i = 0; i < PriceVales.Length; i++)
         {
             str = IntegrationManager.Instance.getLocalizePrice(SKU[i]);
             // An empty string means no localized price came back. The fallback shows the

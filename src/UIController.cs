@@ -117,7 +117,10 @@ public class UIController : MonoBehaviour
     public void MoreGameBtnClicked()
     {
         soundController.ButtonSoundPlay();
-        moreGames.SetActive(true);
+        if (PopUpObj == null)
+        {
+            PopUpShow(moreGames);
+        }
     }
     public void FreeCashBtnClicked()
     {

@@ -72,6 +72,7 @@ public class UIManager : MonoBehaviour
         // Controls stay hidden for the first 4 seconds. Invoke runs on scaled time, so a pause
         // delays it.
         Invoke("Activating_Game_controls", 4f);
+        InitRateUs();
     }
     private void Activating_Game_controls()
     {

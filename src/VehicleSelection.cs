@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Advertisements;
 
 /// <summary>
 /// Garage screen. Ownership is stored in PlayerPrefs as "Vehicle_i" and "Color_i", where 1 means
@@ -53,6 +54,7 @@ public class VehicleSelection : MonoBehaviour
     void OnDisable() { CancelInvoke("HideBanner"); }
     void HideBanner()
     {
+        IntegrationManager.Instance.HideBanner();
     }
     /// <summary>
     /// Awake runs before OnEnable and Start. ShowVehicle here saves Counter, which is 0 unless set
@@ -225,11 +227,8 @@ public class VehicleSelection : MonoBehaviour
         {
             soundController.ButtonSoundPlay();
         }
-        // Fixed at 0, so iMove is always enabled on vehicleList[0] whatever Counter is.
-        int selectedLevel = 0; // From 0 TO LENGTH-1 for array
-
         continueBtn.SetActive(false);
-        vehicleList[selectedLevel].GetComponent<iMove>().enabled = true;
+        vehicleList[Counter].GetComponent<iMove>().enabled = true;
         if (IntegrationManager.Instance != null)
         {
             IntegrationManager.Instance.EveryLoadingScreen();
@@ -403,6 +402,7 @@ public class VehicleSelection : MonoBehaviour
 
     void IsVideoAdsAvailable()
     {
+        video_Via = Advertisement.IsReady("rewardedVideo") ? AdsType.unityAds : AdsType.nul;
     }
 
     public void IncentivizedHeyApp()
@@ -411,5 +411,8 @@ public class VehicleSelection : MonoBehaviour
 
     public void showUnityAdRewarded()
     {
+        ShowOptions options = new ShowOptions();
+        options.resultCallback = result => { if (result == ShowResult.Finished) VideoResultComplete(); };
+        Advertisement.Show("rewardedVideo", options);
     }
 }
