@@ -167,6 +167,11 @@ namespace UnityEngine
         static void Set(string key, object value)
         {
             values[key] = value;
+            Save();
+        }
+
+        static void Save()
+        {
             if (file != null)
             {
                 File.WriteAllLines(file, values.Select(p => p.Key + "=" + (p.Value is string ? "\"" + p.Value + "\"" : p.Value)));
@@ -201,7 +206,7 @@ namespace UnityEngine
         public static void DeleteAll()
         {
             values.Clear();
-            file = null;
+            Save();
         }
     }
 
