@@ -40,6 +40,10 @@ public static class Commands
                     Physics(Find(words[2]), message, words[3], words.Length > 4 ? int.Parse(words[4]) : 1);
                     break;
                 case "show":
+                    if (words.Length == 1)
+                    {
+                        Console.WriteLine("sky: " + RenderSettings.skybox + ", time scale: " + Time.timeScale);
+                    }
                     Show(words.Length > 1 ? Find(words[1]) : null, "");
                     break;
                 case "quit":
