@@ -99,7 +99,6 @@ public class LevelSelection : MonoBehaviour
             {
                 getVal = 3;
             }
-			else{getVal = 3;}
 
             PlayerPrefs.SetInt("MissionModeStars_" + UIController.SelectedMissionMode + "_" + UIController.SelectedLevel, getVal);
         }

@@ -296,7 +296,7 @@ public partial class JobTests
         Start("GamePlay");
         Do("click LevelCompleteUI SetActive true", "wait 0.1");
         Assert.Equal(2, UIController.LevelStar);
-        Assert.Equal(3, PlayerPrefs.GetInt("MissionModeStars_1_1"));
+        Assert.Equal(2, PlayerPrefs.GetInt("MissionModeStars_1_1"));
         Assert.Equal(2, PlayerPrefs.GetInt("MissionMode_1"));
         Assert.Equal(200, Constants.GetTotalScore());
         Assert.Equal("200", Text("totalBonus_lbl"));
