@@ -237,7 +237,7 @@ public class UIManager : MonoBehaviour
         {
             soundController.GameOverSound();
         }
-        PlayerPrefs.SetInt("isPlayerDieOnce", 0);
+        PlayerPrefs.SetInt("isPlayerDieOnce", 1);
         isPlayerDieOnce = true;
     }
 
