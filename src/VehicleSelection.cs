@@ -220,6 +220,7 @@ public class VehicleSelection : MonoBehaviour
         {
             StatsList[i].SetActive(false);
         }
+        StatsList[Counter].SetActive(true);
     }
     public void ContinueBtnClicked()
     {

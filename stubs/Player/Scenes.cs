@@ -168,7 +168,7 @@ public static class Scenes
         garage.buyBtn = Make("buyBtn", panel);
         garage.continueBtn = Add<Button>("continueBtn", panel).gameObject;
         garage.vehicleBuy_txt = Add<Text>("vehicleBuy_txt", panel);
-        garage.StatsList = Many("Stats", 3, panel);
+        garage.StatsList = Many("Stats", 5, panel);
         var purchase = Add<PurchasingPopUp>("PurchasingPopUp", panel, false);
         purchase.msg = Add<Text>("msg", purchase.gameObject);
         purchase.buyBtn = Make("buyBtn", purchase.gameObject);
