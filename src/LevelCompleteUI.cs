@@ -22,8 +22,8 @@ public class LevelCompleteUI : BaseUI {
         if (IntegrationManager.Instance != null)
         {
             IntegrationManager.Instance.GameCompletePanel();
+            IntegrationManager.Instance.UpdateAnalytics("Level Complete");
         }
-        IntegrationManager.Instance.UpdateAnalytics("Level Complete");
     }
 
 	// Use this for initialization

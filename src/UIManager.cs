@@ -258,8 +258,8 @@ public class UIManager : MonoBehaviour
         if (IntegrationManager.Instance != null)
         {
             IntegrationManager.Instance.GamePausePanel();
+            IntegrationManager.Instance.UpdateAnalytics("Game Pause");
         }
-        IntegrationManager.Instance.UpdateAnalytics("Game Pause");
         Time.timeScale = 0f;
         pause.SetActive(true);
     }
