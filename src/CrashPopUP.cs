@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine;
 using UnityEngine.Advertisements;
 
 public class CrashPopUP : MonoBehaviour
