@@ -4,7 +4,6 @@ using UnityEngine;
 public class MYGUI : MonoBehaviour
 {
     private delegate void OnButtonClicked();
-    private static OnButtonClicked cy;
     /// <summary>
     /// GUI.Button returns true only on the click event, so one click plays one video.
     /// </summary>
