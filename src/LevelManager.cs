@@ -29,7 +29,6 @@ public class LevelManager : MonoBehaviour
         CarEnable();
         CheckLevelToEnable();
         ChangeSkyBox();
-        int wheelClr = PlayerPrefs.GetInt("SelectedVehicleColor", 0);
 
     }
 

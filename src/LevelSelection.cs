@@ -72,7 +72,7 @@ public class LevelSelection : MonoBehaviour
         // unlocked, clearing level 3 gives 4.
         if (UIController.SelectedLevel < 10)
         {
-            if ((UIController.SelectedLevel) == GetTotalUnlockLevels())
+            if (UIController.SelectedLevel == GetTotalUnlockLevels())
             {
                 int getVal = GetTotalUnlockLevels();
                 getVal++;
@@ -150,9 +150,8 @@ public class LevelSelection : MonoBehaviour
                 LocalCounter++;
             }
             //check and update stars level wise
-            totStarsInLevel = i + 1;
             // The stored star count for level i+1 must be 3 or less, the size of totalStar.
-            totStarsInLevel = GetTotalStarsInEachLevel(totStarsInLevel);
+            totStarsInLevel = GetTotalStarsInEachLevel(i + 1);
             for (int j = 0; j < totStarsInLevel; j++)
             {
                 levelwiseStars[i].totalStar[j].SetActive(true);

@@ -104,7 +104,6 @@ public class UIManager : MonoBehaviour
 
             // Counts down on scaled time, so the timer stops while the game is paused.
             localtasktimer -= Time.deltaTime;
-            System.TimeSpan t = System.TimeSpan.FromSeconds(localtasktimer);
             // While the timer runs, the controls are forced off every frame. They come back only
             // when it expires.
             VehicleControlsPanel.SetActive(false);
