@@ -204,21 +204,21 @@ public class LevelSelection : MonoBehaviour
 	}
 
 	/// <summary>
-	/// val is the 1-based level. A mode outside 1-3 leaves i1 at 0 and no objectives are shown.
+	/// val is the 1-based level. A mode outside 1-3 leaves noOfTask at 0 and no objectives are shown.
 	/// </summary>
 	void LevelObjectiveDescription(int val)
 	{
-		int i1 = 0;
+		int noOfTask = 0;
 
        if(UIController.SelectedMissionMode == 1)
         {
-            i1 = EasyModeNoOfTask[val-1];
+            noOfTask = EasyModeNoOfTask[val-1];
         }else if(UIController.SelectedMissionMode == 2)
         {
-            i1 = MediumModeNoOfTask[val - 1];
+            noOfTask = MediumModeNoOfTask[val - 1];
         }else if (UIController.SelectedMissionMode == 3)
         {
-            i1 = HardModeNoOfTask[val - 1];
+            noOfTask = HardModeNoOfTask[val - 1];
         }
 
         // Everything is hidden first so a longer list from a previous level does not stay visible.
@@ -227,7 +227,7 @@ public class LevelSelection : MonoBehaviour
             totalObjectivesList[i].SetActive(false);
         }
 
-        for (int i = 0; i < i1; i++)
+        for (int i = 0; i < noOfTask; i++)
         {
             totalObjectivesList[i].SetActive(true);
         }
