@@ -141,12 +141,12 @@ public class UIController : MonoBehaviour
         }
         IntegrationManager.Instance.UpdateAnalytics("Store");
     }
-    void PopUpShow(GameObject freeCash)
+    void PopUpShow(GameObject popUp)
     {
-        PopUpObj = Instantiate(freeCash);
+        PopUpObj = Instantiate(popUp);
         // worldPositionStays false keeps the prefab's own local layout under this canvas instead
         // of its world position.
-        PopUpObj.gameObject.transform.SetParent(gameObject.transform, false);
+        PopUpObj.transform.SetParent(gameObject.transform, false);
 
     }
 
